@@ -62,8 +62,8 @@ public class MenuInput : MonoBehaviour
             }
         }
         else {
-            // Any of the four pads can move the selector. Pulling down points it at quit, but
-            // _start is set true. Pushing up points it at start, but _start is set false.
+            // Any of the four pads can move the selector. Pulling down points it at quit and sets
+            // _start false. Pushing up points it at start and sets _start true.
             for (int i = 1; i < 5; i++)
             {
                 string prefix = "Joy" + i;
@@ -74,12 +74,12 @@ public class MenuInput : MonoBehaviour
                 {
                     AudioSource.PlayClipAtPoint(SoundManager.Instance.Click, transform.position);
                     chamb.transform.position = quit.transform.position;
-                    _start = true;
+                    _start = false;
                 }
                 if (Input.GetAxis(prefix + "Vert") > 0.5f)
                 {
                     AudioSource.PlayClipAtPoint(SoundManager.Instance.Click, transform.position);
-                    _start = false;
+                    _start = true;
                     chamb.transform.position = start.transform.position;
 
                 }
