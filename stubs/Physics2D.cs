@@ -86,31 +86,33 @@ namespace UnityEngine
                 rb.force = Vector2.zero;
                 rb.transform.position += (Vector3)(rb.velocity * Time.deltaTime);
                 BoxCollider2D own = rb.GetComponent<BoxCollider2D>();
+                if (own == null || !own.enabled || own.isTrigger)
+                {
+                    continue;
+                }
                 foreach (BoxCollider2D solid in colliders)
                 {
-                    if (own == null || !own.enabled || own.isTrigger || solid.isTrigger || solid.GetComponent<Rigidbody2D>() != null)
+                    Vector2 away;
+                    Vector2 depth = Depth(own, solid, out away);
+                    if (solid.isTrigger || solid.GetComponent<Rigidbody2D>() != null || depth.x <= 0 || depth.y <= 0)
                     {
                         continue;
                     }
-                    Vector2 away;
-                    Vector2 depth = Depth(own, solid, out away);
-                    if (depth.x > 0 && depth.y > 0)
+                    // Out along the shallower axis, losing the speed that went into the solid.
+                    Vector2 v = rb.velocity;
+                    if (depth.x < depth.y)
                     {
-                        // Out along the shallower axis, losing the speed that went into the solid.
-                        Vector2 v = rb.velocity;
-                        float sign = depth.x < depth.y ? Math.Sign(away.x) : Math.Sign(away.y);
-                        if (depth.x < depth.y)
-                        {
-                            rb.transform.position += new Vector3(sign * depth.x, 0, 0);
-                            v.x = v.x * sign < 0 ? 0 : v.x;
-                        }
-                        else
-                        {
-                            rb.transform.position += new Vector3(0, sign * depth.y, 0);
-                            v.y = v.y * sign < 0 ? 0 : v.y;
-                        }
-                        rb.velocity = v;
+                        float sign = Math.Sign(away.x);
+                        rb.transform.position += new Vector3(sign * depth.x, 0, 0);
+                        v.x = v.x * sign < 0 ? 0 : v.x;
                     }
+                    else
+                    {
+                        float sign = Math.Sign(away.y);
+                        rb.transform.position += new Vector3(0, sign * depth.y, 0);
+                        v.y = v.y * sign < 0 ? 0 : v.y;
+                    }
+                    rb.velocity = v;
                 }
             }
             HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
