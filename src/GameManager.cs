@@ -67,9 +67,8 @@ public class GameManager : MonoBehaviour {
             {
                 _playersIDs[i] = i +1;
 
-                // _counter starts at 0, so if nobody mashed, _bossPlayer is never set here and no
-                // player matches it.
-                if (_counter < AmenoCount[i])
+                // _counter starts at 0, so if nobody mashed, the first joined player is the boss.
+                if (_counter < AmenoCount[i] || _bossPlayer == 0)
                 {
                     _counter = AmenoCount[i];
                     _bossPlayer = i + 1;

@@ -68,17 +68,23 @@ public class MenuInput : MonoBehaviour
             {
                 string prefix = "Joy" + i;
 
-                // The stick check runs every frame while held past 0.5, so the click sound repeats
-                // for every frame it is held.
+                // The stick check runs every frame while held past 0.5, but the click sounds only
+                // when the selector moves.
                 if (Input.GetAxis(prefix + "Vert") < -0.5f)
                 {
-                    AudioSource.PlayClipAtPoint(SoundManager.Instance.Click, transform.position);
+                    if (_start)
+                    {
+                        AudioSource.PlayClipAtPoint(SoundManager.Instance.Click, transform.position);
+                    }
                     chamb.transform.position = quit.transform.position;
                     _start = false;
                 }
                 if (Input.GetAxis(prefix + "Vert") > 0.5f)
                 {
-                    AudioSource.PlayClipAtPoint(SoundManager.Instance.Click, transform.position);
+                    if (!_start)
+                    {
+                        AudioSource.PlayClipAtPoint(SoundManager.Instance.Click, transform.position);
+                    }
                     _start = true;
                     chamb.transform.position = start.transform.position;
 

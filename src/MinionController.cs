@@ -175,10 +175,8 @@ public class MinionController : BaseController
     }
     public override void UnpressedA()
     {
-        if (ControlActive)
-        {
-            pressedA = false;
-        }
+        // Release is accepted even while control is off, so a held press cannot outlast it.
+        pressedA = false;
     }
 
     public override void PressedX()
@@ -194,10 +192,7 @@ public class MinionController : BaseController
     }
     public override void UnpressedRB()
     {
-        if (ControlActive)
-        {
-            dashButtonPressing = false;
-        }
+        dashButtonPressing = false;
     }
     public override void PressedB()
     {
@@ -347,10 +342,15 @@ public class MinionController : BaseController
                 DoubleJumping = true;
                 // Vertical speed is cleared first, so the double jump height does not depend on
                 // whether the minion was rising or falling.
-                rb.velocity = Vector2.zero;
+                rb.velocity = new Vector2(rb.velocity.x, 0);
                 rb.AddForce(Vector2.up * Jump_Double_Force, ForceMode2D.Impulse);
             }
 
+            // Outside a jump the ground is checked every frame, so walking off a ledge ends Grounded.
+            if (!Jumping)
+            {
+                Grounded = Physics2D.OverlapCircle(GroundCircle.position, GroundRadius, WhatIsGround);
+            }
             yield return new WaitForEndOfFrame();
 
 
@@ -364,7 +364,10 @@ public class MinionController : BaseController
 
     private IEnumerator Kicker()
     {
+        // Dying mid-kick stops this loop before it ends the kick, so a restart ends it here.
         Kicking = false;
+        Friction_Enabled = true;
+        anim.SetBool("Kicking",false);
         while (true)
         {
             if (Kick_Button_Pressesed && Run_Axis != 0)

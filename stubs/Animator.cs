@@ -3,6 +3,10 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
+    public struct AnimatorStateInfo
+    {
+    }
+
     /// <summary>
     /// Plays named states. A state listed in lengths ends after that many seconds and goes back to
     /// entry. Leaving a state calls OnStateExit on the behaviours attached to it.
@@ -28,7 +32,7 @@ namespace UnityEngine
             {
                 foreach (StateMachineBehaviour b in attached)
                 {
-                    PlayerLoop.Send(b, "OnStateExit");
+                    b.OnStateExit(this, new AnimatorStateInfo(), 0);
                 }
             }
             _state = stateName;

@@ -216,6 +216,9 @@ namespace UnityEngine
 
     public class StateMachineBehaviour : Object
     {
+        public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+        {
+        }
     }
 
     public class SpriteRenderer : Component

@@ -213,12 +213,36 @@ public class GameTests
         Assert.False(minion.Jumping);
         Assert.Equal(-4.04f, body.position.y, 2);
 
+        // Buttons released while a fall holds control still count once it ends.
+        Input.values["Joy2A"] = 1;
+        Input.values["Joy2RB"] = 1;
+        Play(0.04f);
+        minion.GetKicked();
+        Input.values["Joy2A"] = 0;
+        Input.values["Joy2RB"] = 0;
+        Play(3f);
+        Input.values["Joy2Hori"] = 1;
+        Play(0.04f);
+        Assert.False(minion.dashing);
+        Input.values["Joy2Hori"] = 0;
+        Press("Joy2A");
+        Assert.True(minion.Jumping);
+        Play(2f);
+
         Input.values["Joy2Hori"] = 1;
         Input.values["Joy2RB"] = 1;
         Play(0.04f);
         Assert.True(minion.dashing);
         Assert.Equal(0, minion.GetComponent<Rigidbody2D>().gravityScale);
         Assert.False(minion.ControlActive);
+
+        // Walking off the ground's edge leaves no ground jump in the air.
+        Input.values["Joy2RB"] = 0;
+        Input.values["Joy2Hori"] = -1;
+        Play(4f);
+        Assert.True(body.position.y < -5);
+        Press("Joy2A");
+        Assert.False(minion.Jumping);
     }
 
     [Fact]
@@ -234,6 +258,13 @@ public class GameTests
         Assert.True(Minion(2).Kicking);
         Assert.Equal("Fall", other.GetComponent<Animator>().state);
         Assert.False(other.ControlActive);
+
+        // Dying mid-kick still ends the kick by the respawn.
+        Minion(2).Die();
+        Input.values["Joy2B"] = 0;
+        Input.values["Joy2Hori"] = 0;
+        Play(2.1f);
+        Assert.True(Minion(2).Friction_Enabled);
     }
 
     [Fact]
