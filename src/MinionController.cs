@@ -332,7 +332,7 @@ public class MinionController : BaseController
                 // This way grounded turns off while the jump animation finishes.
                 StartCoroutine(CheckGrounded());            //Zıplama animasyonu tamamlanırken grounded kapansın diye.
                 // Waits for A to be released, so one held press cannot also fire the double jump.
-                yield return new WaitUntil(IsPressingA);
+                yield return new WaitUntil(ReleasedA);
             }
 
             if (Jumping && !Grounded && pressedA && !DoubleJumping)   //Double Jump
@@ -422,9 +422,9 @@ public class MinionController : BaseController
     }
 
     /// <summary>
-    /// Returns true once A is released. The name says the opposite.
+    /// Returns true once A is released.
     /// </summary>
-    bool IsPressingA()
+    bool ReleasedA()
     {
         return !pressedA;
     }
@@ -477,10 +477,10 @@ public class MinionController : BaseController
             return;
         }
         anim.Play("DeathConfirm");
-        StartCoroutine(DeathConfirmNumerra());
+        StartCoroutine(DeathConfirmEnum());
     }
 
-    IEnumerator DeathConfirmNumerra()
+    IEnumerator DeathConfirmEnum()
     {
         rb.velocity = new Vector2(0,4);
         yield return new WaitForSeconds(Death_Up_Sec);
