@@ -38,16 +38,15 @@ public class MonsterController : BaseController
             // strike never goes below y 3.5.
             if (Mathf.Abs(Arms[i].transform.position.x) > 15 || Mathf.Abs(Arms[i].transform.position.y) > 15)
             {
-                Arms[i].GetComponent<ArmController>().ResetArm();
+                Arms[i].ResetArm();
             }
 
             if (!Arms[i].Attacking && !Arms[i].Recovering)
             {
-                Vector3 start = Cursor.transform.position - Arms[i].transform.position;
-                Debug.DrawRay(Arms[i].transform.position, start);
+                Vector3 toCursor = Cursor.position - Arms[i].transform.position;
+                Debug.DrawRay(Arms[i].transform.position, toCursor);
                 // The arm art points down, so -up is turned toward the cursor.
-                Quaternion rot3 = Quaternion.FromToRotation(-Vector3.up, start);
-                Arms[i].transform.rotation = rot3;
+                Arms[i].transform.rotation = Quaternion.FromToRotation(-Vector3.up, toCursor);
             }
         }
 
@@ -131,8 +130,8 @@ public class MonsterController : BaseController
 
         // The cursor moves only along x, clamped to -8..8, with y fixed at -4.54. This keeps
         // strikes aimed at the ground line.
-        Vector2 target = new Vector2(Mathf.Clamp(Cursor.transform.position.x + v.x * CursorSpeed,-8,8),-4.54f);
-        Cursor.transform.position = target;
+        Vector2 target = new Vector2(Mathf.Clamp(Cursor.position.x + v.x * CursorSpeed,-8,8),-4.54f);
+        Cursor.position = target;
     }
 
     public override void PressedPause()
