@@ -11,7 +11,7 @@ public class CreateAsset : MonoBehaviour
     {
         // Builds the battle roster. The boss player drives the existing monster, and every other
         // joined player gets a minion.
-        List<int> playerIds = GameManager.Instance.GetPlayerInfoStuff();
+        List<int> playerIds = GameManager.Instance.GetJoinedPlayerIds();
         Debug.Log(playerIds.Count);
         for (int i = 0,j = playerIds.Count; i < j; i++)
         {

@@ -89,7 +89,7 @@ public class GameManager : MonoBehaviour {
     /// <summary>
     /// Returns ids in pad order for joined players only. It is empty if nobody joined.
     /// </summary>
-    public List<int> GetPlayerInfoStuff()
+    public List<int> GetJoinedPlayerIds()
     {
         List<int> ret = new List<int>();
 
