@@ -138,12 +138,12 @@ public class MinionController : BaseController
         if (Run_Axis > 0)
         {
             transform.localScale = new Vector3(-Mathf.Abs(transform.localScale.x), transform.localScale.y, 1);
-            WallCheckers.transform.localScale = new Vector3(-1, 1, 1);
+            WallCheckers.localScale = new Vector3(-1, 1, 1);
         }
         else if (Run_Axis < 0)
         {
             transform.localScale = new Vector3(Mathf.Abs(transform.localScale.x), transform.localScale.y, 1);
-            WallCheckers.transform.localScale = new Vector3(1, 1, 1);
+            WallCheckers.localScale = new Vector3(1, 1, 1);
         }
 
     }
